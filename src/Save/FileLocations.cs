@@ -1,0 +1,3 @@
+public static class FileLocations {
+    public static string GameSave = "/gameSave.json";
+}

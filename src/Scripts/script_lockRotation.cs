@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class script_lockRotation : MonoBehaviour
+{
+    public GameObject spriteRenderer;
+
+    void Update()
+    {
+        gameObject.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+    }
+}
