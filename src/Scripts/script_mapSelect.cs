@@ -132,6 +132,7 @@ public class script_mapSelect : MonoBehaviour
     public void SelectMap()
     {
         State.PlanetID = selectedMap.planetID;
+        State.PlanetRotation = selectedMap.planetRotation.eulerAngles;
         global.fadeToBlack_whereTo = selectedMap.mapSceneName;
         global.FadeToBlack();
     }

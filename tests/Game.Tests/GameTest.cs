@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -31,10 +33,8 @@ public abstract class GameTest : IDisposable
         go.SetActive(false);
         Globals globals = go.AddComponent<Globals>();
         go.AddComponent<SaveManager>();
-        AudioController audio = go.AddComponent<AudioController>();
+        AudioController audio = Wire(go.AddComponent<AudioController>());
         go.AddComponent<InputController>();
-        Engine.Set(audio, "source_sfx", go.AddComponent<AudioSource>());
-        Engine.Set(audio, "source_cutscene", go.AddComponent<AudioSource>());
         audio.clip_explosion_small = new[] { new AudioClip() };
         audio.clip_explosion_medium = new[] { new AudioClip() };
         Engine.Set(globals, "globalVolumeObject", new GameObject("Global Volume"));
@@ -42,7 +42,27 @@ public abstract class GameTest : IDisposable
         return globals;
     }
 
-    protected static AudioSource Sfx => State.AudioController.GetComponent<AudioSource>();
+    // Gives each empty engine-component field of a behaviour (UI, sound, animation) its own child object, as a scene holds them
+    protected static T Wire<T>(T behaviour) where T : MonoBehaviour
+    {
+        foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            Type type = field.FieldType;
+            if (field.GetValue(behaviour) != null || !type.IsSubclassOf(typeof(Behaviour)) || type.Assembly != typeof(Behaviour).Assembly) continue;
+            GameObject child = new GameObject(field.Name);
+            child.transform.parent = behaviour.transform;
+            field.SetValue(behaviour, typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(child, null));
+        }
+        return behaviour;
+    }
+
+    protected static T Get<T>(object target, string field) =>
+        (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+
+    protected static string Text(object target, string field) => Get<TextMeshProUGUI>(target, field).text;
+
+    protected static AudioSource Sfx => Get<AudioSource>(State.AudioController, "source_sfx");
+    protected static AudioSource Cutscene => Get<AudioSource>(State.AudioController, "source_cutscene");
 
     protected static T Make<T>(string name = "Object") where T : Component, new() => new GameObject(name).AddComponent<T>();
 
