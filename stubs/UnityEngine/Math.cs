@@ -69,13 +69,13 @@ namespace UnityEngine
         {
             get
             {
-                float sinX = Mathf.Clamp(2 * (w * x - y * z), -1, 1);
                 float m00 = 1 - 2 * (y * y + z * z), m20 = 2 * (x * z - w * y);
                 float m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
                 float m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
-                bool locked = Math.Abs(sinX) > 0.99999f;
+                float cosX = MathF.Sqrt(m10 * m10 + m11 * m11);
+                bool locked = cosX < 0.0001f;
                 return new Vector3(
-                    Degrees(MathF.Asin(sinX)),
+                    Degrees(MathF.Atan2(2 * (w * x - y * z), cosX)),
                     Degrees(locked ? MathF.Atan2(-m20, m00) : MathF.Atan2(m02, m22)),
                     Degrees(locked ? 0 : MathF.Atan2(m10, m11)));
             }

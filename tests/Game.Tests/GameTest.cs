@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts on an empty scene, with a fresh save folder and the game's State as a new run has it
+// Each test starts on an empty scene with a fresh save folder
 public abstract class GameTest : IDisposable
 {
     protected readonly string saveFolder = Directory.CreateTempSubdirectory().FullName;
@@ -18,15 +18,12 @@ public abstract class GameTest : IDisposable
         Engine.Reset();
         Application.persistentDataPath = saveFolder;
         State.ActivePlayers = new List<ActivePlayer>();
-        State.QueuedPopups = new List<Popup>();
         State.ExperiencePool = 0;
     }
 
     public void Dispose() => Directory.Delete(saveFolder, true);
 
-    protected string SavePath => saveFolder + FileLocations.GameSave;
-
-    // The scene's "Globals" object: Globals, SaveManager, AudioController and InputController, with its sources and clips
+    // The scene's "Globals" object
     protected static Globals MakeGlobals()
     {
         GameObject go = new GameObject("Globals");
@@ -42,7 +39,7 @@ public abstract class GameTest : IDisposable
         return globals;
     }
 
-    // Gives each empty engine-component field of a behaviour (UI, sound, animation) its own child object, as a scene holds them
+    // Gives each empty engine-component field (UI, sound, animation) its own child object, as a scene holds them
     protected static T Wire<T>(T behaviour) where T : MonoBehaviour
     {
         foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
@@ -76,7 +73,7 @@ public abstract class GameTest : IDisposable
 
     protected static GameObject Prefab(string name) => Engine.Prefab(new GameObject(name));
 
-    protected static void Run(float seconds, float deltaTime = 0.05f)
+    protected static void Run(float seconds, float deltaTime = 0.1f)
     {
         for (float t = 0; t < seconds - 0.0001f; t += deltaTime) Engine.Step(deltaTime);
     }

@@ -1,21 +1,22 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static UnityEngine.Engine;
 
 public class SaveTests : GameTest
 {
     [Fact]
     public void FirstStartWritesTheBlankSave_AndASavedGameIsKept()
     {
-        Globals globals = MakeGlobals();
-        GameSave save = globals.saveManager.CurrentSave();
+        var globals = MakeGlobals();
+        var save = globals.saveManager.CurrentSave();
         Assert.Equal(State.Version, save.version);
         Assert.True(save.heroList[0]);
         Assert.All(save.heroRank, rank => Assert.Equal(1, rank));
 
         save.heroRank[0] = 3;
         globals.saveManager.SaveGame(save);
-        Engine.Reset();
+        Reset();
         MakeGlobals();
         Assert.Equal(3, new SaveManager().CurrentSave().heroRank[0]);
     }
@@ -26,8 +27,8 @@ public class SaveTests : GameTest
     public void ASaveWithoutVersionOrOlderThanTheResetIsReplaced(string old)
     {
         State.LastVersionToResetSave = 1;
-        File.WriteAllText(SavePath, old);
-        Globals globals = MakeGlobals();
+        File.WriteAllText(saveFolder + FileLocations.GameSave, old);
+        var globals = MakeGlobals();
         Assert.Equal(new[] { 1, 1 }, globals.saveManager.CurrentSave().heroRank);
     }
 }
