@@ -20,7 +20,7 @@ public class script_lastMinuteAmmo : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        
+        checkForUpdate();
     }
 
     void checkForUpdate()
