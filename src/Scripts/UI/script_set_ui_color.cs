@@ -50,10 +50,12 @@ public class script_set_ui_color : MonoBehaviour
 
     public void SetState(bool _disabled) {
         disabled = _disabled;
+        UpdateColors();
     }
 
     public void SwitchState() {
         disabled = !disabled;
+        UpdateColors();
     }
 
     void UpdateColors() {
