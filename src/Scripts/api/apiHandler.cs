@@ -6,6 +6,7 @@ using UnityEngine.Networking;
 
 public class script_apiHandler : MonoBehaviour
 {
+    [SerializeField]
     string host = "https://reporting.example";
 
     void Awake () {
