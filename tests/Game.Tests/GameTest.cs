@@ -11,6 +11,7 @@ using Xunit;
 // Each test starts on an empty scene with a fresh save folder
 public abstract class GameTest : IDisposable
 {
+    const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
     protected readonly string saveFolder = Directory.CreateTempSubdirectory().FullName;
 
     protected GameTest()
@@ -42,7 +43,7 @@ public abstract class GameTest : IDisposable
     // Gives each empty engine-component field (UI, sound, animation) its own child object, as a scene holds them
     protected static T Wire<T>(T behaviour) where T : MonoBehaviour
     {
-        foreach (FieldInfo field in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+        foreach (FieldInfo field in typeof(T).GetFields(All))
         {
             Type type = field.FieldType;
             if (field.GetValue(behaviour) != null || !type.IsSubclassOf(typeof(Behaviour)) || type.Assembly != typeof(Behaviour).Assembly) continue;
@@ -54,7 +55,7 @@ public abstract class GameTest : IDisposable
     }
 
     protected static T Get<T>(object target, string field) =>
-        (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+        (T)target.GetType().GetField(field, All).GetValue(target);
 
     protected static string Text(object target, string field) => Get<TextMeshProUGUI>(target, field).text;
 

@@ -46,9 +46,10 @@ public class HudTests : GameTest
         var white = Get<Slider>(bar, "healthBarWhite");
         white.value = 1;
         bar.SetBossName("Boss");
-        bar.SetColor(Color.white);
+        var red = new Color(1, 0, 0, 1);
+        bar.SetColor(red);
         bar.UpdateBossHealth(0.4f);
-        Assert.Equal(("Boss", Color.white, 0.4f), (Text(bar, "bossNameField"), Get<Image>(bar, "healthBarBackground").color, Get<Slider>(bar, "healthBar").value));
+        Assert.Equal(("Boss", red, 0.4f), (Text(bar, "bossNameField"), Get<Image>(bar, "healthBarBackground").color, Get<Slider>(bar, "healthBar").value));
         Step(0.1f);
         Assert.InRange(white.value, 0.41f, 0.99f);
         Run(3);
@@ -108,7 +109,6 @@ public class HudTests : GameTest
         animated.emmisionAnimated = true;
         animated.animationSpeed = 2;
         animated.emmisionSprites = new[] { new Texture(), new Texture() };
-        animated.textureSprites = new[] { new Texture(), new Texture() };
         animated.gameObject.SetActive(true);
         Step(0.15f);
         Assert.Same(animated.emmisionSprites[0], material.GetTexture("_EmissionMap"));
@@ -151,7 +151,7 @@ public class HudTests : GameTest
     }
 
     [Fact]
-    public void SmallScripts_InitializeMaterial_DisplayVersion_AndHudReferences()
+    public void InitializeMaterial_GivesItsMaterialTheTexture_AndGoes()
     {
         var initializer = Inactive<script_initializeMaterial>("Initializer");
         Material material;
@@ -159,17 +159,27 @@ public class HudTests : GameTest
         Set(initializer, "mat", material = new Material());
         Set(initializer, "texture", texture = new Texture());
         initializer.gameObject.SetActive(true);
-        Assert.Same(texture, material.mainTexture);
+        Step(0.1f);
+        Assert.True(material.mainTexture == texture && initializer == null);
+    }
 
+    [Fact]
+    public void DisplayVersion_ShowsTheVersion()
+    {
         var version = Make<TextMeshProUGUI>("Version");
         version.gameObject.AddComponent<DisplayVersion>();
+        Step(0.1f);
+        Assert.Equal("Version 1", version.text);
+    }
+
+    [Fact]
+    public void HudReferences_PublishTheStoreUI()
+    {
         var hud = Inactive<HudReferences>("HUD");
         GameObject storeUI;
         Set(hud, "store_ui", storeUI = new GameObject("Store UI"));
         hud.gameObject.SetActive(true);
-        Step(0.1f);
-        Assert.True(initializer == null && State.StoreUI == storeUI);
-        Assert.Equal("Version 1", version.text);
+        Assert.Same(storeUI, State.StoreUI);
     }
 
     [Fact]
