@@ -198,8 +198,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Invocation(this, methodName, time, repeatRate));
 
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
 
         // Runs to the first yield at once, then one step a frame
