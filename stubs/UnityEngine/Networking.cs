@@ -31,8 +31,7 @@ namespace UnityEngine.Networking
         static readonly HttpClient client = new HttpClient();
         readonly Dictionary<string, string> headers = new Dictionary<string, string>();
 
-        public string url { get; }
-        public string method { get; }
+        readonly string url, method;
         public UploadHandler uploadHandler { get; set; }
         public DownloadHandler downloadHandler { get; } = new DownloadHandler();
         public Result result { get; private set; }
