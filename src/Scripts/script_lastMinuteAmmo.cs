@@ -25,7 +25,7 @@ public class script_lastMinuteAmmo : MonoBehaviour
 
     void checkForUpdate()
     {
-        Material mat = storeObject.GetComponent<MeshRenderer>().material;
+        Material mat = storeObject.GetComponent<MeshRenderer>().sharedMaterial;
 
         if (global.intermission)
         {

@@ -24,6 +24,7 @@ namespace UnityEngine
     public class MeshRenderer : Component
     {
         public Material material;
+        public Material sharedMaterial => material;
     }
 
     public class AudioSource : Behaviour
