@@ -65,6 +65,8 @@ public class script_mapSelect : MonoBehaviour
     {
         index = 0;
         selectedMap = maps[index];
+        leftArrow.SetActive(false);
+        rightArrow.SetActive(maps.Length != 1);
 
         global.hub_mapSelect_open = true;
 
@@ -72,6 +74,7 @@ public class script_mapSelect : MonoBehaviour
         global.freezePlayers = true;
         map_object.SetActive(true);
 
+        DeactivateAllCursors();
         planetCursors[selectedMap.planetID].SetActive(true);
     }
 

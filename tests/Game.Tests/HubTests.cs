@@ -89,6 +89,8 @@ public class HubTests : GameTest
         Assert.Equal((1, 90f, "Map 2"), (State.PlanetID, System.MathF.Round(State.PlanetRotation.y), SceneManager.GetActiveScene().name));
         select.Close();
         Assert.False(globals.hub_mapSelect_open || globals.freezePlayers);
+        select.Open();
+        Assert.True(!left.activeSelf && right.activeSelf && GameObject.Find("Cursor 2") == null);
     }
 
     EndOfRound MakeEndOfRound(script_hub_heroSelect menu)
