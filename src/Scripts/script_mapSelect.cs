@@ -28,8 +28,7 @@ public class script_mapSelect : MonoBehaviour
         global = State.Global;
 
         MapType[] allMaps = Resources.LoadAll<MapType>("Maps");
-        GameSave save = new GameSave();
-        save = global.saveManager.CurrentSave();
+        GameSave save = global.saveManager.CurrentSave();
         bool[] mapUnlocks = save.mapsUnlocked;
 
         List<MapType> mapList = new List<MapType>();

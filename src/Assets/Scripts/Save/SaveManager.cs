@@ -30,7 +30,6 @@ public class SaveManager: MonoBehaviour
     }
 
     public GameSave CurrentSave () {
-        GameSave gameSave = new GameSave();
         string dataAsJson = File.ReadAllText(Application.persistentDataPath + FileLocations.GameSave);
         return JsonUtility.FromJson<GameSave>(dataAsJson);
     }
