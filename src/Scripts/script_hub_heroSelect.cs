@@ -202,7 +202,7 @@ public class script_hub_heroSelect : MonoBehaviour
 
 
         float nextCostumePosY = cursorPosition.y + 1;
-        if (nextCostumePosY >= 5)
+        if (nextCostumePosY >= heroSelectMap.GetLength(1))
         {
             nextCostumePosY = 0;
         }
@@ -211,7 +211,7 @@ public class script_hub_heroSelect : MonoBehaviour
         float previousCostumePosY = cursorPosition.y - 1;
         if (previousCostumePosY < 0)
         {
-            previousCostumePosY = 4;
+            previousCostumePosY = heroSelectMap.GetLength(1) - 1;
         }
         HeroSelectSlot previousCostume = heroSelectMap[(int)cursorPosition.x, (int)previousCostumePosY];
 
