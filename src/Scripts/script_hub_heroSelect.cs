@@ -186,12 +186,12 @@ public class script_hub_heroSelect : MonoBehaviour
     {
         this.selectedHero = heroSelectMap[(int)cursorPosition.x, (int)cursorPosition.y];
 
-        float nexCursorPosX = cursorPosition.x + 1;
-        if (nexCursorPosX >= heroSelectMap.GetLength(0))
+        float nextCursorPosX = cursorPosition.x + 1;
+        if (nextCursorPosX >= heroSelectMap.GetLength(0))
         {
-            nexCursorPosX = 0;
+            nextCursorPosX = 0;
         }
-        HeroSelectSlot nextHero = heroSelectMap[(int)nexCursorPosX, 0];
+        HeroSelectSlot nextHero = heroSelectMap[(int)nextCursorPosX, 0];
 
         float previousCursorPosX = cursorPosition.x - 1;
         if (previousCursorPosX < 0)
@@ -250,9 +250,9 @@ public class script_hub_heroSelect : MonoBehaviour
 
         float progress; 
 
-        float nextLevelXP = State.LevelUpRequirements[selectedHero.rank - 1];   
-        float currentLevelXP = State.LevelUpRequirements[Mathf.Clamp(selectedHero.rank, 1, 10)] - nextLevelXP;
-        float currentXP = selectedHero.experience - nextLevelXP;
+        float previousLevelXP = State.LevelUpRequirements[selectedHero.rank - 1];   
+        float currentLevelXP = State.LevelUpRequirements[Mathf.Clamp(selectedHero.rank, 1, 10)] - previousLevelXP;
+        float currentXP = selectedHero.experience - previousLevelXP;
         progress = currentXP / currentLevelXP;
 
         if (selectedHero.rank == 10)
