@@ -8,9 +8,9 @@ public class script_healingCollectable : MonoBehaviour
         if(other.gameObject.CompareTag("Player Rigidbody"))
         {
             int playerID = other.gameObject.GetComponentInParent<script_playerController>().playerID;
-            Globals newGlobal = GameObject.Find("Globals").GetComponent<Globals>();
-            newGlobal.playerInfo[playerID].health += amountHealed;
-            newGlobal.playerInfo[playerID].health = Mathf.Clamp(newGlobal.playerInfo[playerID].health, 0, State.StartingHealth);
+            Globals global = GameObject.Find("Globals").GetComponent<Globals>();
+            global.playerInfo[playerID].health += amountHealed;
+            global.playerInfo[playerID].health = Mathf.Clamp(global.playerInfo[playerID].health, 0, State.StartingHealth);
 
             Destroy(this.gameObject);
         }
