@@ -4,7 +4,7 @@ public class script_explosionDamageEnemy : MonoBehaviour
 {
     public float damage;
     public int idOfPlayerWhoShotMe;
-    private float frameCount = .2f;
+    private float timeLeft = .2f;
 
     void Start()
     {
@@ -13,7 +13,7 @@ public class script_explosionDamageEnemy : MonoBehaviour
 
     void Update()
     {
-        if (frameCount > 0) frameCount -= Time.deltaTime;
+        if (timeLeft > 0) timeLeft -= Time.deltaTime;
         else Destroy(gameObject);
     }
 }
