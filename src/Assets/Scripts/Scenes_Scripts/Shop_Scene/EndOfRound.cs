@@ -227,6 +227,7 @@ public class EndOfRound : MonoBehaviour
         {
             anim.speed = 1;
             anim_popup.Play("Popup Close", -1, 0);
+            state = null;
             return;
         }
         
