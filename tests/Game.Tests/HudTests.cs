@@ -30,7 +30,7 @@ public class HudTests : GameTest
         Color[] Painted() => new[] { Get<Image>(panel, "header").color, Get<TextMeshProUGUI>(panel, "header_text").color, Get<Image>(panel, "background").color, Get<TextMeshProUGUI>(panel, "text").color };
         Assert.Equal(new[] { set.background, set.header_text, set.background, set.text }, Painted());
         panel.SwitchState();
-        Assert.Equal(new[] { set.background_disabled, set.background_disabled, set.background_disabled, set.text_disabled }, Painted());
+        Assert.Equal(new[] { set.background_disabled, set.text_disabled, set.background_disabled, set.text_disabled }, Painted());
         panel.SetState(false);
         Assert.Equal(new[] { set.background, set.header_text, set.background, set.text }, Painted());
 

@@ -65,7 +65,7 @@ public class script_set_ui_color : MonoBehaviour
             if (header != null)
             {
               header.color = color_set.background_disabled;
-              header_text.color = color_set.background_disabled;
+              header_text.color = color_set.text_disabled;
             }
             return;
         }
