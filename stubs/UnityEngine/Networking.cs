@@ -24,7 +24,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
@@ -52,6 +52,8 @@ namespace UnityEngine.Networking
         }
 
         public void SetRequestHeader(string name, string value) => headers[name] = value;
+
+        public void Dispose() => uploadHandler = null;
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {

@@ -44,7 +44,7 @@ public class script_apiHandler : MonoBehaviour
         // Encode payload to bytes
         byte[] payload_bytes = new System.Text.UTF8Encoding().GetBytes(payload);
         
-        UnityWebRequest www = UnityWebRequest.Post(url, "POST");
+        using UnityWebRequest www = UnityWebRequest.Post(url, "POST");
         www.uploadHandler = new UploadHandlerRaw(payload_bytes);
         www.SetRequestHeader("Content-Type", "application/json");
         yield return www.SendWebRequest();
@@ -65,7 +65,7 @@ public class script_apiHandler : MonoBehaviour
         // Encode payload to bytes
         byte[] payload_bytes = new System.Text.UTF8Encoding().GetBytes(payload);
         
-        UnityWebRequest www = UnityWebRequest.Post(url, "POST");
+        using UnityWebRequest www = UnityWebRequest.Post(url, "POST");
         www.uploadHandler = new UploadHandlerRaw(payload_bytes);
         www.SetRequestHeader("Content-Type", "application/json");
         yield return www.SendWebRequest();
