@@ -210,7 +210,7 @@ public class RoundTests : GameTest
         var spawner = Prefab("Boss Spawner").AddComponent<script_bossItem_enemySpawner>();
         Set(spawner, "enemyTypes", new[] { enemy });
         Set(spawner, "minCount", new[] { 2 });
-        Set(spawner, "maxCount", new[] { 4 });
+        Set(spawner, "maxCount", new[] { 3 });
         Set(spawner, "maxEnemyCount", 5);
 
         Object.Instantiate(spawner.gameObject);

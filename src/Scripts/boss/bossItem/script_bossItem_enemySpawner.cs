@@ -16,7 +16,7 @@ public class script_bossItem_enemySpawner : MonoBehaviour
 
         //spawn enemies in the area (using their own algorithms)
         for ( int i = 0 ; i < enemyTypes.Length ; i++ ) {
-            int enemySpawn = Random.Range(minCount[i],maxCount[i]); 
+            int enemySpawn = Random.Range(minCount[i],maxCount[i] + 1); 
             FindObjectOfType<script_spawnAI>().externalSpawnEnemy(enemyTypes[i], enemySpawn);
 
         }
